@@ -1,0 +1,30 @@
+using UnityEngine;
+using System.Collections;
+
+public class nextSeqPerClick : MonoBehaviour {
+	
+	public Partyr PartyrScript;
+	public vorspan Vorspan;
+	
+	private int i;
+	
+	private void Start () {
+		PartyrScript = gameObject.GetComponent<Partyr>();
+	}
+	
+	/// <summary>
+	/// i works as a once-flag. The first frame the partyr shows a bubble advances vorspan 1 s
+	/// later, and later bubbles are ignored.
+	/// </summary>
+	private void Update () {
+		if(PartyrScript.showingBubble && i == 0) {
+			i++;
+			StartCoroutine(DoSomething());
+		}
+	}
+	
+	private IEnumerator DoSomething () {
+		yield return new WaitForSeconds(1);
+		StartCoroutine(Vorspan.nextSeq());
+	}
+}
