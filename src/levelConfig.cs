@@ -351,7 +351,7 @@ public class levelConfig : MonoBehaviour
 
             if (tutorial)
             {
-                textVorspan.GetComponent<vorspan>().vorspanDisable();
+                StartCoroutine(textVorspan.GetComponent<vorspan>().vorspanDisable());
             }
             // Waiting here keeps the loss check below from running until the win sequence has
             // finished.
