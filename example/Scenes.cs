@@ -204,9 +204,9 @@ public static partial class Scenes {
 		Box(Obj("gamecenter", -1500, 1100, -20, menu), 200, 200).AddComponent<gamecenter>().levelProgress = progress;
 		Box(Obj("clear", mainPages[1], 300, -20, menu), 300, 200).AddComponent<clearAllPrefs>().clear = true;
 		Box(Obj("unlock", mainPages[1], -300, -20, menu), 300, 200).AddComponent<clearAllPrefs>().unlock = true;
-		Box(Obj("twitter", mainPages[2] - 600, 0, -20, menu), 300, 200).AddComponent<linkButton>().twitter = true;
-		Box(Obj("rate", mainPages[2], 0, -20, menu), 300, 200).AddComponent<linkButton>().rate = true;
-		Box(Obj("gift", mainPages[2] + 600, 0, -20, menu), 300, 200).AddComponent<linkButton>().gift = true;
+		Box(Obj("twitter", mainPages[2] - 600, -600, -20, menu), 300, 200).AddComponent<linkButton>().twitter = true;
+		Box(Obj("rate", mainPages[2], -600, -20, menu), 300, 200).AddComponent<linkButton>().rate = true;
+		Box(Obj("gift", mainPages[2] + 600, -600, -20, menu), 300, 200).AddComponent<linkButton>().gift = true;
 
 		GameObject configObj = Obj("mainMenuConfig", 0, 0, 0, menu, "levelMenuConfig");
 		mainMenuConfig config = configObj.AddComponent<mainMenuConfig>();

@@ -218,8 +218,9 @@ namespace UnityEngine {
 		}
 
 		static void remove (Object o) {
+			if (o.destroyed) return;
 			GameObject go = o as GameObject;
-			if (go == null) {
+			if (ReferenceEquals(go, null)) {
 				Component c = (Component)o;
 				c.destroyed = true;
 				if (c is Behaviour b) refresh(b.gameObject);
@@ -251,10 +252,10 @@ namespace UnityEngine {
 				copy.active = t.gameObject.active;
 				map[t.gameObject] = copy;
 				map[t] = copy.transform;
+				if (t != original.transform) copy.transform.parent = (Transform)map[t.parent];
 				copy.transform.localPosition = t.localPosition;
 				copy.transform.localRotation = t.localRotation;
 				copy.transform.localScale = t.localScale;
-				if (t != original.transform) copy.transform.parent = (Transform)map[t.parent];
 				foreach (Component c in t.gameObject.components.Where(c => !(c is Transform))) {
 					Component cc = (Component)Activator.CreateInstance(c.GetType());
 					copy.attach(cc);
