@@ -12,6 +12,8 @@ public class LevelTests : GameTest {
 		Do("wait 3");
 		Assert.Equal(0, Find("guestA").transform.localPosition.y);
 		Assert.Equal("5", Text("countText"));
+		Assert.Equal(Find("muteLevel"), Get<levelMusicScript>("music").musicButtons[0]);
+		Assert.True(Get<SpriteRenderer>("muteLevel").enabled);
 		float meter = Pos("awardMeter").y, gold = Pos("meterGold").x;
 		Do("drag guestC guestD; wait 1");
 		Assert.Equal("4", Text("countText"));
