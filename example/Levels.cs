@@ -45,7 +45,7 @@ public static partial class Scenes {
 	}
 
 	/// <summary>Move-counter level: A dislikes B beside it and D likes A; swapping B and D wins.</summary>
-	static void MoveLevel (int number, bool tutorial) {
+	static levelConfig MoveLevel (int number, bool tutorial) {
 		levelConfig config = Level(number, false);
 		config.tutorial = tutorial;
 		config.countMoves = true;
@@ -57,6 +57,7 @@ public static partial class Scenes {
 		g[0].dislikes = new[] { g[1].gameObject };
 		g[3].likes = new[] { g[0].gameObject };
 		if (tutorial) Intro(config, 2);
+		return config;
 	}
 
 	/// <summary>Guests move only once the hand is tapped; B's bubble pages the intro on.</summary>
@@ -91,17 +92,13 @@ public static partial class Scenes {
 		help.levelConfig = config;
 	}
 
+	/// <summary>The same guests against the clock: movesCount is in seconds.</summary>
 	static void Level5 () {
-		levelConfig config = Level(5, false);
+		levelConfig config = MoveLevel(5, false);
 		config.timeLevel = true;
-		config.countMoves = true;
 		config.movesCount = 10;
 		config.goldMoves = 8;
 		config.silverMoves = 5;
-		config.bronzeMoves = 1;
-		Partyr[] g = Guests(config, 4);
-		g[0].dislikes = new[] { g[1].gameObject };
-		g[3].likes = new[] { g[0].gameObject };
 		Intro(config, 2);
 	}
 

@@ -11,9 +11,6 @@ namespace UnityEngine {
 			this.x = x; this.y = y; this.z = z;
 		}
 
-		public Vector3 (float x, float y) : this(x, y, 0) {
-		}
-
 		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 
@@ -48,10 +45,6 @@ namespace UnityEngine {
 
 		public static Quaternion Euler (Vector3 euler) {
 			return new Quaternion { eulerAngles = euler };
-		}
-
-		public override string ToString () {
-			return eulerAngles.ToString();
 		}
 	}
 
