@@ -44,7 +44,8 @@ public class PartyrMovement : MonoBehaviour {
 	
 	private IEnumerator drop () {
 		ismoving = true;
-		PartyrMovement partner = findPartner();
+		mainMenuConfig menuConfig = levelConfig == null ? GameObject.FindWithTag("levelMenuConfig").GetComponent<mainMenuConfig>() : null;
+		PartyrMovement partner = findPartner(levelConfig != null ? levelConfig.Partyrs : menuConfig.allPartyrs);
 		if (partner == null) {
 			moveTo(this, spot);
 			yield return new WaitForSeconds(0.3f);
@@ -54,14 +55,12 @@ public class PartyrMovement : MonoBehaviour {
 		partner.ismoving = true;
 		moveTo(this, partner.spot);
 		moveTo(partner, spot);
-		mainMenuConfig menuConfig = null;
 		if (levelConfig != null) {
 			if (!levelConfig.timeLevel) {
 				levelConfig.minusMove();
 			}
 		}
 		else {
-			menuConfig = GameObject.FindWithTag("levelMenuConfig").GetComponent<mainMenuConfig>();
 			menuConfig.minusMove();
 		}
 		yield return new WaitForSeconds(0.3f);
@@ -80,8 +79,7 @@ public class PartyrMovement : MonoBehaviour {
 	/// <summary>
 	/// The nearest other movable guest whose spot lies within snapDistance of the drop point.
 	/// </summary>
-	private PartyrMovement findPartner () {
-		GameObject[] guests = levelConfig != null ? levelConfig.Partyrs : GameObject.FindWithTag("levelMenuConfig").GetComponent<mainMenuConfig>().allPartyrs;
+	private PartyrMovement findPartner (GameObject[] guests) {
 		Vector3 dropPoint = transform.localPosition;
 		PartyrMovement partner = null;
 		float best = snapDistance;

@@ -60,7 +60,7 @@ namespace Holoville.HOTween {
 		readonly TweenParms parms;
 		float elapsed;
 		int loop;
-		bool paused;
+		bool paused = true;
 		(MemberInfo member, object start, object end)[] values;
 
 		internal Tweener (object target, float duration, TweenParms parms) {
@@ -69,6 +69,7 @@ namespace Holoville.HOTween {
 			this.parms = parms;
 		}
 
+		/// <summary>Starts the tween; until then it waits.</summary>
 		public void Play () {
 			paused = false;
 		}
