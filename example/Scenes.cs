@@ -81,6 +81,10 @@ public static partial class Scenes {
 		nav.activeShadow = new Color(0, 0, 0, 0.5f);
 		nav.inactiveDot = new Color(0.5f, 0.5f, 0.5f);
 		nav.inactiveShadow = new Color(0, 0, 0, 0.2f);
+		for (int i = 0; i < dots; i++) {
+			nav.dots[i].GetComponent<SpriteRenderer>().color = i == 0 ? nav.activeDot : nav.inactiveDot;
+			nav.shadows[i].GetComponent<SpriteRenderer>().color = i == 0 ? nav.activeShadow : nav.inactiveShadow;
+		}
 		return nav;
 	}
 

@@ -165,7 +165,7 @@ public class levelProgress : MonoBehaviour {
 				StartCoroutine(cameraMovement.switchToMenu());
 				once++;
 			}
-			else if (nextLevelNr < 60 && levelButtons[nextLevelNr].gameObject != null) {	
+			else if (nextLevelNr <= 60 && levelButtons[nextLevelNr].gameObject != null) {	
 				StartCoroutine(cameraMovement.switchToNextLevel(nextLevelNr));
 				once++;
 			}

@@ -64,7 +64,9 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void SwipesTurnMainMenuPagesAndPageFourWrapsToPageZero () {
 		Start();
-		Do("wait 6; swipe mainPage0 200; wait 1");
+		Do("wait 6");
+		Assert.NotEqual(Color.white, Get<SpriteRenderer>("menuNaviDot1").color);
+		Do("swipe mainPage0 200; wait 1");
 		Assert.Equal(1, Cam.curPos);
 		Assert.Equal(Scenes.mainPages[1], Pos("Main Camera").x);
 		Assert.Equal(Color.white, Get<SpriteRenderer>("menuNaviDot1").color);

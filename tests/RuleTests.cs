@@ -46,13 +46,13 @@ public class RuleTests : GameTest {
 		Start("level5=1");
 		Do("wait 6");
 		levelProgress progress = Get<levelProgress>("levelProgress");
-		int[,] next = { { 3, 101 }, { 8, 102 }, { 11, 201 }, { 23, 202 }, { 31, 301 }, { 47, 302 }, { 60, 399 } };
+		int[,] next = { { 3, 101 }, { 8, 102 }, { 11, 201 }, { 23, 202 }, { 31, 301 }, { 47, 302 }, { 59, 60 }, { 60, 399 } };
 		for (int i = 0; i < next.GetLength(0); i++) {
 			progress.CurrentLevelNr = next[i, 0];
 			progress.LoadNextLevel();
 			Do("wait 3");
 			Assert.Equal(next[i, 1], progress.CurrentLevelNr);
-			Assert.Equal(1, Count("'level" + next[i, 1] + "'") + (Find("story" + next[i, 1]) != null ? 1 : 0));
+			Assert.Equal(1, Count("'level" + next[i, 1] + "'") + (Find("story" + next[i, 1]) != null || Find("stage" + next[i, 1]) != null ? 1 : 0));
 		}
 		progress.CurrentLevelNr = 4;
 		progress.LoadNextLevel();
