@@ -279,9 +279,10 @@ public class cameraMovement : MonoBehaviour {
 		}
 		
 		// busy and isclicked are released only after the tween time has passed, so no new swipe
-		// starts mid-move.
+		// starts mid-move; after a wrap-around the camera already stands at its target.
 		yield return new WaitForSeconds (0.1f);
 		curNavi.changeDot(curPos);
+		if (transform.localPosition.x != targetPos) {yield return new WaitForSeconds (0.3f);}
 		busy = false;
 		isclicked = false;
 	}

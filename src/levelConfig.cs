@@ -390,7 +390,7 @@ public class levelConfig : MonoBehaviour
         // Resets any slowed or paused time so the win animations and tweens play at normal speed.
         Time.timeScale = 1;
         // happyPartyrs is rechecked because levelEndLose can also start this; if not everyone is
-        // happy, play resumes and win is cleared.
+        // happy, win is cleared and play and the clock resume.
         if (happyPartyrs >= Partyrs.Length)
         {
             setWinAnimation();
@@ -437,8 +437,9 @@ public class levelConfig : MonoBehaviour
         }
         else
         {
-            AllowAction();
             win = false;
+            AllowAction();
+            counting = timeLevel;
         }
 
 

@@ -20,7 +20,7 @@ public class linkButton : buttonClass {
 	private IEnumerator open () {
 		// open Twitter app (then Safari) , rate on app store or open itunes to download our game
 		if (twitter){
-			StartCoroutine(twitterGo());
+			yield return StartCoroutine(twitterGo());
 		} else if (this.rate){
 			Application.OpenURL("itms-apps://itunes.apple.com/app/idAPP_ID");
 		} else if (this.gift){

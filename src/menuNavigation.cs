@@ -32,14 +32,15 @@ public class menuNavigation : MonoBehaviour {
 	/// grow.
 	/// </summary>
 	private IEnumerator DotBump(){
-		Vector3 orgScale = dots[curDot].transform.localScale;
+		Transform dot = dots[curDot].transform;
+		Vector3 orgScale = dot.localScale;
 		TweenParms bump = new TweenParms().Prop("localScale", new Vector3(1,1,1), true)
 				.Ease(EaseType.EaseOutBack);
-		HOTween.To(dots[curDot].transform, 0.2F, bump).Play();
+		HOTween.To(dot, 0.2F, bump).Play();
 		yield return new WaitForSeconds (0.2F);
 		TweenParms bumpBack = new TweenParms().Prop("localScale", orgScale, false)
 				.Ease(EaseType.EaseOutBack);
-		HOTween.To(dots[curDot].transform, 0.3F, bumpBack).Play();
+		HOTween.To(dot, 0.3F, bumpBack).Play();
 	}
 
 }

@@ -13,7 +13,7 @@ public class slideObjects : buttonClass {
 	
 	/// <summary>
 	/// Each object jumps 5000 right, then after a 1.1 s delay tweens 5000 back over 0.7 s, ending
-	/// where it began. busy clears after 1 s, before the tween has started moving.
+	/// where it began. busy clears after 1.8 s, once the tween has ended.
 	/// </summary>
 	public IEnumerator slide () {
 		if(!busy) {
@@ -24,7 +24,7 @@ public class slideObjects : buttonClass {
 				HOTween.To(obj.transform, 0.7f, slideTO).Play();
 			}
 			
-			yield return new WaitForSeconds(1);
+			yield return new WaitForSeconds(1.8f);
 			busy = false;
 		}
 	}

@@ -97,7 +97,7 @@ public class teleportScript : MonoBehaviour {
 		
 		SpriteRenderer[] childrenRenderers = obj.transform.GetComponentsInChildren<SpriteRenderer>();
 		foreach(SpriteRenderer child in childrenRenderers) {
-			HOTween.To(child, 3f, opUp).Play();
+			HOTween.To(child, 1f, opUp).Play();
 		}
 	}
 	

@@ -73,7 +73,7 @@ public class TutorialAndStoryTests : GameTest {
 		Assert.Equal(-21100, Pos("slideStory").y);
 		Do("tap slideStory; wait 0.5");
 		Assert.Equal(5000, Pos("storyScenery").x);
-		Do("wait 2");
+		Do("wait 0.9; tap slideStory; wait 2");
 		Assert.Equal(0, Pos("storyScenery").x);
 		Do("tap nextStory; wait 4");
 		Assert.Null(Find("story101"));
