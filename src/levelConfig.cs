@@ -205,7 +205,7 @@ public class levelConfig : MonoBehaviour
         GameObject topPoint = GameObject.FindWithTag("meterTopPoint");
         GameObject bottomPoint = GameObject.FindWithTag("meterBottomPoint");
         GameObject gold = GameObject.FindWithTag("meterGold");
-        GameObject slber = GameObject.FindWithTag("meterSilber");
+        GameObject silver = GameObject.FindWithTag("meterSilber");
 
         awardMeter.transform.localPosition = new Vector3(-1567.392f, -225.236f, -161.41f);
         
@@ -224,7 +224,7 @@ public class levelConfig : MonoBehaviour
         // The gold and silver markers sit at the height the meter reaches when that many moves
         // remain, measured up from the bottom point.
         gold.transform.position = new Vector3(gold.transform.position.x,  (goldMoves * countMoveDistance) + bottomPoint.transform.position.y, gold.transform.position.z);
-        slber.transform.position = new Vector3(slber.transform.position.x, (silverMoves * countMoveDistance) + bottomPoint.transform.position.y, slber.transform.position.z);
+        silver.transform.position = new Vector3(silver.transform.position.x, (silverMoves * countMoveDistance) + bottomPoint.transform.position.y, silver.transform.position.z);
         
         // Below 30% of the starting count the meter changes colour; e.g. 20 moves gives 6, so the
         // warning starts at 5 left.
@@ -336,8 +336,8 @@ public class levelConfig : MonoBehaviour
         {
             if (Partyr != null)
             {
-                Partyr.GetComponent<global::Partyr>().checkHappy();
-                if (Partyr.GetComponent<global::Partyr>().happy)
+                Partyr.GetComponent<Partyr>().checkHappy();
+                if (Partyr.GetComponent<Partyr>().happy)
                 {
                     happyPartyrs++;
                 }
