@@ -34,7 +34,7 @@ public class cameraMovement : MonoBehaviour {
 	/// Drag ramp factor: starts at 0.1 on touch and grows by one per second up to 1, so the first
 	/// moments of a swipe move the camera less.
 	/// </summary>
-	private float i;
+	private float dragFactor;
 	
 	public float speed;
 	public float speedMoveTo;
@@ -135,20 +135,20 @@ public class cameraMovement : MonoBehaviour {
 				isclicked = true;
 				basePos = transform.position;
 				lastMousePos = Input.GetTouch(0).position.x;
-				i = 0.1f;
+				dragFactor = 0.1f;
 			}
 		}
 	}
 	
 	void dragCamera () {
-		if (i < 1) {
-			i = i + 1 * Time.deltaTime;
+		if (dragFactor < 1) {
+			dragFactor = dragFactor + 1 * Time.deltaTime;
 		}
 		currentMousePos = Input.GetTouch(0).position.x;
 		deltaMousePos = currentMousePos-lastMousePos;
 		lastMousePos = currentMousePos;
 		// The camera moves opposite to the finger, scaled by speed and the ramp factor.
-		this.gameObject.transform.Translate(-deltaMousePos*speed*i, 0,0);
+		this.gameObject.transform.Translate(-deltaMousePos*speed*dragFactor, 0,0);
 	}
 	
 	void checkDirection () {

@@ -10,7 +10,7 @@ using Holoville.HOTween;
 public class levelMusicScript : MonoBehaviour {
 	
 	public AudioClip[] songList;
-	private int i;
+	private int curSong;
 	public GameObject[] musicButtons;
 	public levelConfig currentLevel;
 	public Sprite off;
@@ -132,18 +132,18 @@ public class levelMusicScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// i wraps past the end, so with three songs the order is 0, 1, 2, 0. CancelInvoke drops any
+	/// curSong wraps past the end, so with three songs the order is 0, 1, 2, 0. CancelInvoke drops any
 	/// pending scheduled call before a new one is set. The 1 s wait outlasts setSong's 0.5 s swap,
 	/// so audio.clip.length is read from the new song.
 	/// </summary>
 	public IEnumerator PlayNextSong() {
 		if(!mute) {
 			CancelInvoke("PlayNextSong");
-			i++;
-			if(i >= songList.Length) {
-				i = 0;
+			curSong++;
+			if(curSong >= songList.Length) {
+				curSong = 0;
 			}
-			StartCoroutine(setSong(i));
+			StartCoroutine(setSong(curSong));
 			yield return new WaitForSeconds(1);
 			Invoke("PlayNextSong", audio.clip.length);
 		}

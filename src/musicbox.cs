@@ -17,11 +17,11 @@ public class musicbox : buttonClass {
 	public override void DoButton () {
 		if(!busy) {
 			busy = true;
-			StartCoroutine(doing());
+			StartCoroutine(nextSong());
 		}
 	}
 	
-	private IEnumerator doing () {
+	private IEnumerator nextSong () {
 		StartCoroutine(levelMusicScript.PlayNextSong());
 		yield return new WaitForSeconds(1);
 		busy = false;

@@ -14,11 +14,11 @@ public class mutemusic : buttonClass {
 	public override void DoButton () {
 		if(!busy) {
 			busy = true;
-			StartCoroutine(doing());
+			StartCoroutine(toggleMute());
 		}
 	}
 	
-	private IEnumerator doing () {
+	private IEnumerator toggleMute () {
 		levelMusicScript.muteButton();
 		yield return new WaitForSeconds(0.1f);
 		busy = false;

@@ -6,24 +6,24 @@ public class nextSeqPerClick : MonoBehaviour {
 	public Partyr PartyrScript;
 	public vorspan Vorspan;
 	
-	private int i;
+	private int bubblesSeen;
 	
 	private void Start () {
 		PartyrScript = gameObject.GetComponent<Partyr>();
 	}
 	
 	/// <summary>
-	/// i works as a once-flag. The first frame the partyr shows a bubble advances vorspan 1 s
+	/// bubblesSeen works as a once-flag. The first frame the partyr shows a bubble advances vorspan 1 s
 	/// later, and later bubbles are ignored.
 	/// </summary>
 	private void Update () {
-		if(PartyrScript.showingBubble && i == 0) {
-			i++;
-			StartCoroutine(DoSomething());
+		if(PartyrScript.showingBubble && bubblesSeen == 0) {
+			bubblesSeen++;
+			StartCoroutine(NextSeqAfterWait());
 		}
 	}
 	
-	private IEnumerator DoSomething () {
+	private IEnumerator NextSeqAfterWait () {
 		yield return new WaitForSeconds(1);
 		StartCoroutine(Vorspan.nextSeq());
 	}
