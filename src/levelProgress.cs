@@ -180,16 +180,12 @@ public class levelProgress : MonoBehaviour {
 	//levelConfig.cs uses this to save the current level played and sets the current level number. 
 	//when load next or pause load current, the level will be saved (previous function) and then returned here
 	public void LoadSameLevel () {
-		int newLevelNr = CurrentLevelNr;
-		
-		StartCoroutine(cameraMovement.switchToSameLevelFromLose(newLevelNr));
+		StartCoroutine(cameraMovement.switchToSameLevelFromLose(CurrentLevelNr));
 		
 	}
 
 	public void LoadSameLevelFromPause () {
-		int newLevelNr = CurrentLevelNr;
-		
-		StartCoroutine(cameraMovement.switchToLevel(newLevelNr));
+		StartCoroutine(cameraMovement.switchToLevel(CurrentLevelNr));
 		
 	}
 
