@@ -1,4 +1,4 @@
-// Jobs inside the levels: move counter, clock, carts, teleporters, pause and what follows a level.
+// Inside the levels: move counter, clock, carts, teleporters, pause and what follows a level.
 using UnityEngine;
 using Xunit;
 

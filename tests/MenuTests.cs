@@ -1,4 +1,4 @@
-// Jobs of the splash and the menus.
+// The splash and the menus.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The rules that the level jobs rest on: swaps, happiness, medals and the order of levels.
+// The rules that the levels rest on: swaps, happiness, medals and the order of levels.
 using UnityEngine;
 using Xunit;
 

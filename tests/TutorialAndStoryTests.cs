@@ -1,4 +1,4 @@
-// Jobs of the tutorial levels and the story interludes.
+// The tutorial levels and the story interludes.
 using UnityEngine;
 using Xunit;
 
